@@ -1,0 +1,13 @@
+namespace MvcApplication3.Models
+{
+    public partial class Mark
+    {
+        public int Id { get; set; }
+        public int SId { get; set; }
+        public int CId { get; set; }
+        public int marks { get; set; }
+        public string QName { get; set; }
+        public virtual Class Class { get; set; }
+        public virtual User User { get; set; }
+    }
+}
