@@ -65,6 +65,8 @@ namespace MvcApplication3.App_Start
             kernel.Bind<IHomeRepositry>().To<HomeRepositry>(); // Bind Using Ninject
             kernel.Bind<IStudentRepository>().To<StudentRepository>();
             kernel.Bind<ITeacherRepository>().To<TeacherRepository>();
+            // MVC builds its controllers through the kernel
+            System.Web.Mvc.DependencyResolver.SetResolver(t => kernel.TryGet(t), t => kernel.GetAll(t));
         }
     }
 }

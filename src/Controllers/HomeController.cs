@@ -126,7 +126,7 @@ namespace MvcApplication3.Controllers
                 pr2.saveUser(user);
                 return RedirectToAction("Login");
             }
-            return RedirectToAction("SingUp");
+            return RedirectToAction("Register");
             
         }
 

@@ -12,7 +12,18 @@ namespace MvcApplication3.Models
     
         protected override void OnModelCreating(DbModelBuilder modelBuilder)
         {
-            throw new UnintentionalCodeFirstException();
+            // Each navigation stands on its own key column, as in the database's tables
+            modelBuilder.Entity<Announcement>().HasRequired(x => x.Class).WithMany(x => x.Announcements).HasForeignKey(x => x.CId);
+            modelBuilder.Entity<Announcement>().HasRequired(x => x.User).WithMany(x => x.Announcements).HasForeignKey(x => x.TId);
+            modelBuilder.Entity<Class>().HasRequired(x => x.User).WithMany(x => x.Classes).HasForeignKey(x => x.Tid);
+            modelBuilder.Entity<Comment>().HasRequired(x => x.Announcement).WithMany(x => x.Comments).HasForeignKey(x => x.AId);
+            modelBuilder.Entity<Mark>().HasRequired(x => x.Class).WithMany(x => x.Marks).HasForeignKey(x => x.CId);
+            modelBuilder.Entity<Mark>().HasRequired(x => x.User).WithMany(x => x.Marks).HasForeignKey(x => x.SId);
+            modelBuilder.Entity<Quiz>().HasRequired(x => x.User).WithMany(x => x.Quizs).HasForeignKey(x => x.Tid);
+            modelBuilder.Entity<StudentAnnouncement>().HasRequired(x => x.Announcement).WithMany(x => x.StudentAnnouncements).HasForeignKey(x => x.AId);
+            modelBuilder.Entity<StudentAnnouncement>().HasRequired(x => x.User).WithMany(x => x.StudentAnnouncements).HasForeignKey(x => x.SId);
+            modelBuilder.Entity<StudentClass>().HasRequired(x => x.Class).WithMany(x => x.StudentClasses).HasForeignKey(x => x.CId);
+            modelBuilder.Entity<StudentClass>().HasRequired(x => x.User).WithMany(x => x.StudentClasses).HasForeignKey(x => x.SId);
         }
     
         public DbSet<Announcement> Announcements { get; set; }

@@ -1,0 +1,1 @@
+<%@ Application Inherits="MvcApplication3.MvcApplication" Language="C#" %>
