@@ -1,11 +1,11 @@
 #!/bin/bash
 # Builds the site and starts MariaDB, fastcgi-mono-server4 and nginx on this machine.
-#   bash site.sh start   serves http://127.0.0.1:8080/ until stopped (its database stays in $RUN/db)
+#   bash site.sh start   serves http://127.0.0.1:8080/ until stopped (its database stays in /tmp/elearning-start)
 #   bash site.sh test    does the same with a fresh database, runs the tests, then stops
 set -e
 cd "$(dirname "$0")"
 ROOT=$PWD
-RUN=${RUN:-/tmp/elearning}
+RUN=/tmp/elearning-$1
 DB="mariadb -S $RUN/db.sock -u root"
 dotnet build src -nologo -v q
 [ "$1" = test ] && rm -rf "$RUN/db"
