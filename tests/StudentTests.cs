@@ -68,11 +68,14 @@ public class StudentTests
     }
 
     [Fact]
-    public async Task ChangingTheProfileChangesTheUser()
+    public async Task ChangingTheProfileChangesTheUserForStudentsAndTeachers()
     {
-        int s = User("Student");
-        string name = Name();
-        await Post("/Student/Profile/" + s, "Name", name, "Email", "p@x", "Password", "pw9");
-        Assert.Equal(1, Count("Users WHERE Id = @p0 AND Name = @p1 AND Email = 'p@x' AND Password = 'pw9' AND Status = 'Student'", s, name));
+        foreach (string status in new[] { "Student", "Teacher" })
+        {
+            int id = User(status);
+            string name = Name();
+            Assert.Equal("/" + status + "/Main/" + id, await Post("/" + status + "/Profile/" + id, "Name", name, "Email", "p@x", "Password", "pw9"));
+            Assert.Equal(1, Count("Users WHERE Id = @p0 AND Name = @p1 AND Email = 'p@x' AND Password = 'pw9' AND Status = @p2", id, name, status));
+        }
     }
 }

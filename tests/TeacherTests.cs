@@ -92,13 +92,4 @@ public class TeacherTests
         await Post("/Teacher/DeleteStudent/" + t, "sid", s.ToString());
         Assert.Equal(0, Count("Users WHERE Id = @p0", s) + Count("StudentClasses WHERE SId = @p0", s) + Count("StudentAnnouncements WHERE SId = @p0", s));
     }
-
-    [Fact]
-    public async Task ChangingTheProfileChangesTheUser()
-    {
-        int t = User("Teacher");
-        string name = Name();
-        await Post("/Teacher/Profile/" + t, "Name", name, "Email", "p@x", "Password", "pw9");
-        Assert.Equal(1, Count("Users WHERE Id = @p0 AND Name = @p1 AND Email = 'p@x' AND Password = 'pw9' AND Status = 'Teacher'", t, name));
-    }
 }
