@@ -42,15 +42,11 @@ public class AdminTests
     [Fact]
     public async Task DeletingATeacherRemovesTheirClassesWithAllInThemAndTheirQuizzes()
     {
-        var (t, s, c, a) = Assignment();
-        Insert("INSERT INTO Comments (Coment, AId, CId) VALUES ('hi', @p0, @p1)", a, c);
-        Insert("INSERT INTO Marks (SId, CId, marks) VALUES (@p0, @p1, 1)", s, c);
+        var (t, s, c, a) = FilledClass();
         Insert("INSERT INTO Quizs (Tid, QuizName, QNo) VALUES (@p0, 'q', 1)", t);
         Assert.Equal("/Admin/ViewAllTeachers", await Get("/Admin/DeleteFromTeachers/" + t));
         Assert.Equal(0, Count("Users WHERE Id = @p0", t));
-        Assert.Equal(0, Count("Quizs WHERE Tid = @p0", t) + Count("Classes WHERE Tid = @p0", t) + Count("Announcements WHERE CId = @p0", c)
-            + Count("Comments WHERE AId = @p0", a) + Count("StudentAnnouncements WHERE AId = @p0", a) + Count("StudentClasses WHERE CId = @p0", c)
-            + Count("Marks WHERE CId = @p0", c));
+        Assert.Equal(0, Count("Quizs WHERE Tid = @p0", t) + Count("Classes WHERE Tid = @p0", t) + InClass(c, a));
         Assert.Equal(1, Count("Users WHERE Id = @p0", s));
     }
 

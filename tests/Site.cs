@@ -58,4 +58,17 @@ static class Site
         Insert("INSERT INTO StudentAnnouncements (SId, AId) VALUES (@p0, @p1)", s, a);
         return (t, s, c, a);
     }
+
+    // An assignment as above, with a comment on it and a mark in its class
+    public static (int t, int s, int c, int a) FilledClass()
+    {
+        var x = Assignment();
+        Insert("INSERT INTO Comments (Coment, AId, CId) VALUES ('hi', @p0, @p1)", x.a, x.c);
+        Insert("INSERT INTO Marks (SId, CId, marks) VALUES (@p0, @p1, 1)", x.s, x.c);
+        return x;
+    }
+
+    // The rows that stand in class c and its announcement a: announcements, comments, student links and marks
+    public static int InClass(int c, int a) => Count("Announcements WHERE CId = @p0", c) + Count("Comments WHERE AId = @p0", a)
+        + Count("StudentAnnouncements WHERE AId = @p0", a) + Count("StudentClasses WHERE CId = @p0", c) + Count("Marks WHERE CId = @p0", c);
 }

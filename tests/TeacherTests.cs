@@ -37,12 +37,9 @@ public class TeacherTests
     [Fact]
     public async Task DeletingAClassRemovesAllInIt()
     {
-        var (t, s, c, a) = Assignment();
-        Insert("INSERT INTO Comments (Coment, AId, CId) VALUES ('hi', @p0, @p1)", a, c);
-        Insert("INSERT INTO Marks (SId, CId, marks) VALUES (@p0, @p1, 1)", s, c);
+        var (t, s, c, a) = FilledClass();
         await Post("/Teacher/DeleteClass/" + t, "cid", c.ToString());
-        Assert.Equal(0, Count("Classes WHERE Id = @p0", c) + Count("Announcements WHERE CId = @p0", c) + Count("Comments WHERE AId = @p0", a)
-            + Count("StudentAnnouncements WHERE AId = @p0", a) + Count("StudentClasses WHERE CId = @p0", c) + Count("Marks WHERE CId = @p0", c));
+        Assert.Equal(0, Count("Classes WHERE Id = @p0", c) + InClass(c, a));
         Assert.Equal(2, Count("Users WHERE Id IN (@p0, @p1)", t, s));
     }
 

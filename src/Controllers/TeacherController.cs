@@ -33,7 +33,7 @@ namespace MvcApplication3.Controllers
             return View(pr2.getClass(cid));
         }
 
-        public ActionResult EditClass(int cid, int id)
+        public ActionResult EditClass(int cid)
         {
             return View(pr2.getClass(cid));
         }
