@@ -44,13 +44,15 @@ public class TeacherTests
     }
 
     [Fact]
-    public async Task PostingAnAssignmentGivesItToEachStudentOfTheClass()
+    public async Task PostingAnAssignmentGivesItToEachStudentOfTheClassEvenWhenAnotherClassHasTheSame()
     {
-        int t = User("Teacher"), s1 = User("Student"), s2 = User("Student"), c = Class(t, Name());
+        string cls = Name(), other = Name(), topic = Name();
+        int t = User("Teacher"), s1 = User("Student"), s2 = User("Student"), c = Class(t, cls);
+        Class(t, other);
         Join(s1, c);
         Join(s2, c);
-        string topic = Name();
-        await Post("/Teacher/Post/" + t, "ClassName", (string)Sql("SELECT ClassName FROM Classes WHERE Id = @p0", c), "Topic", topic, "Announce", "Read it");
+        foreach (string name in new[] { other, cls })
+            await Post("/Teacher/Post/" + t, "ClassName", name, "Topic", topic, "Announce", "Read it");
         Assert.Equal(2, Count("StudentAnnouncements sa JOIN Announcements a ON a.Id = sa.AId WHERE a.Topic = @p0 AND a.CId = @p1 AND a.TId = @p2 AND a.Type = 'Assignment' AND sa.SId IN (@p3, @p4)", topic, c, t, s1, s2));
         Assert.Contains(topic, await Get("/Student/Main/" + s2));
     }
@@ -69,13 +71,14 @@ public class TeacherTests
     }
 
     [Fact]
-    public async Task AddingAStudentIntoAClassStoresTheStudentAndTheLink()
+    public async Task AddingAStudentIntoAClassStoresTheNewStudentAndTheLinkBesideOneOfTheSameName()
     {
         int t = User("Teacher");
         string cls = Name(), name = Name();
         int c = Class(t, cls);
+        User("Student", name);
         await Post("/Teacher/AddStudent/" + t, "Name", name, "Email", "s@x", "Password", "pw", "ClassName", cls);
-        Assert.Equal(1, Count("Users u JOIN StudentClasses sc ON sc.SId = u.Id WHERE u.Name = @p0 AND u.Status = 'Student' AND sc.CId = @p1", name, c));
+        Assert.Equal(1, Count("Users u JOIN StudentClasses sc ON sc.SId = u.Id WHERE u.Name = @p0 AND u.Email = 's@x' AND u.Status = 'Student' AND sc.CId = @p1", name, c));
     }
 
     [Fact]

@@ -143,8 +143,7 @@ namespace MvcApplication3.Models
            
             pr.Users.Add(s);
             pr.SaveChanges();
-            User u = pr.Users.First(x => x.Name.Equals(Name) && x.Password.Equals(Password));
-            cs.SId = u.Id;
+            cs.SId = s.Id;
             Class c = pr.Classes.First(x => x.ClassName.Equals(ClassName));
             cs.CId = c.Id;
             pr.StudentClasses.Add(cs);
@@ -168,13 +167,11 @@ namespace MvcApplication3.Models
             pr.Announcements.Add(a);
             pr.SaveChanges();
 
-            Announcement team = pr.Announcements.First(x => x.Topic.Equals(a.Topic) && x.Announce.Equals(a.Announce));
-
             IQueryable<StudentClass> sc = pr.StudentClasses.Where(y => y.CId == c.Id);
             foreach (StudentClass s in sc)
             {
                 StudentAnnouncement sa = new StudentAnnouncement();
-                sa.AId = team.Id;
+                sa.AId = a.Id;
                 sa.SId = s.SId;
                 pr.StudentAnnouncements.Add(sa);
             }
