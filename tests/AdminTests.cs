@@ -54,8 +54,9 @@ public class AdminTests
     public async Task DeletingAStudentInAClassRemovesThem()
     {
         var (t, s, c, a) = Assignment();
-        Assert.Equal("/Admin/ViewAllStudents", await Get("/Admin/DeleteFromTeachers/" + s));
-        Assert.Equal(0, Count("Users WHERE Id = @p0", s) + Count("StudentClasses WHERE SId = @p0", s));
+        Assert.Equal("/Admin/DeletefromStudents/" + s, await Get("/Admin/DeleteFromTeachers/" + s));
+        Assert.Equal("/Admin/ViewAllStudents", await Get("/Admin/DeletefromStudents/" + s));
+        Assert.Equal(0, Count("Users WHERE Id = @p0", s) + Count("StudentClasses WHERE SId = @p0", s) + Count("StudentAnnouncements WHERE SId = @p0", s));
         Assert.Equal(1, Count("Classes WHERE Id = @p0", c));
     }
 

@@ -12,7 +12,6 @@ namespace MvcApplication3.Controllers
     public class AdminController : Controller
     {
         private ElearningDataBaseEntities4 pr = new ElearningDataBaseEntities4();
-        static int s;
 
         //
         // GET: /Admin/
@@ -63,12 +62,11 @@ namespace MvcApplication3.Controllers
             if (a.Equals("Student"))
             {
               
-                j = pr.StudentClasses.Where(x => x.Id == id);
+                j = pr.StudentClasses.Where(x => x.SId == id);
                 
-                if (j.Equals("null"))
+                if (j.Any())
                 {
-                    s = id;
-                    return RedirectToAction("DeletefromStudents", id);
+                    return RedirectToAction("DeletefromStudents", new { id = id });
                 }
             }
             IQueryable<Quiz> x1 = pr.Quizs.Where(x => x.Tid == id);
@@ -115,11 +113,11 @@ namespace MvcApplication3.Controllers
             return RedirectToAction("ViewAllTeachers");
         }
 
-        public ActionResult DeletefromStudents()
+        public ActionResult DeletefromStudents(int id)
         {
-            User r= pr.Users.First(x => x.Id == s);
+            User r= pr.Users.First(x => x.Id == id);
 
-           IQueryable<StudentClass> b = pr.StudentClasses.Where(it => it.SId == s);
+           IQueryable<StudentClass> b = pr.StudentClasses.Where(it => it.SId == id);
             foreach (var i in b)
             {
 
