@@ -4,15 +4,19 @@ using static Site;
 public class AdminTests
 {
     [Fact]
-    public async Task TheMenuOpensAfterLoginAndLogoutGoesHome()
+    public async Task TheMenuOpensAfterLoginAndNothingAfterLogout()
     {
         string name = Name();
         User("Admin", name);
-        Assert.Equal("/Admin/AdminMain", await Post("/Home/Intermidiate", "Name", name, "Password", "pw"));
-        string menu = await Get("/Admin/AdminMain");
+        var c = Client();
+        Assert.Equal("/Admin/AdminMain", await Post(c, "/Home/Intermidiate", "Name", name, "Password", "pw"));
+        string menu = await Get(c, "/Admin/AdminMain");
         foreach (string link in new[] { "AddStudent", "AddTeacher", "ViewAllStudents", "ViewAllTeachers", "SearchUser", "Logout" })
             Assert.Contains("/Admin/" + link, menu);
-        Assert.Equal("/Home", await Get("/Admin/Logout"));
+        Assert.Equal("/Home", await Get(c, "/Admin/Logout"));
+        int s = User("Student");
+        Assert.Equal("/Home/Login", await Get(c, "/Admin/DeleteFromTeachers/" + s));
+        Assert.Equal(1, Count("Users WHERE Id = @p0", s));
     }
 
     [Fact]

@@ -33,15 +33,18 @@ public class HomeTests
     }
 
     [Fact]
-    public async Task LoggingInSendsEachUserToTheirOwnPage()
+    public async Task LoggingInSendsEachUserToTheirOwnPageThatOpensOnlyAfterIt()
     {
         foreach (var (status, page) in new[] { ("Student", "/Student/Main/"), ("Teacher", "/Teacher/Main/"), ("Admin", "/Admin/AdminMain") })
         {
             string name = Name();
             int id = User(status, name);
-            string to = await Post("/Home/Intermidiate", "Name", name, "Password", "pw");
-            Assert.Equal(status == "Admin" ? page : page + id, to);
-            Assert.Equal("/Home/Login", await Post("/Home/Intermidiate", "Name", name, "Password", "wrong"));
+            string to = status == "Admin" ? page : page + id;
+            var c = Client();
+            Assert.Equal("/Home/Login", await Get(c, to));
+            Assert.Equal("/Home/Login", await Post(c, "/Home/Intermidiate", "Name", name, "Password", "wrong"));
+            Assert.Equal(to, await Post(c, "/Home/Intermidiate", "Name", name, "Password", "pw"));
+            Assert.NotEqual("/Home/Login", await Get(c, to));
         }
     }
 }

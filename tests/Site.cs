@@ -1,26 +1,49 @@
+using System.Collections.Concurrent;
 using MySqlConnector;
 using Xunit;
 
 // Drives the site that site.sh serves, and seeds or reads its database where no page shows the result
 static class Site
 {
-    static readonly HttpClient http = new(new HttpClientHandler { AllowAutoRedirect = false }) { BaseAddress = new Uri("http://127.0.0.1:8080") };
+    public static HttpClient Client() => new(new HttpClientHandler { AllowAutoRedirect = false }) { BaseAddress = new Uri("http://127.0.0.1:8080") };
+
+    static readonly HttpClient http = Client();
+    static readonly ConcurrentDictionary<string, Task<HttpClient>> sessions = new();
 
     public static string Name() => "u" + Guid.NewGuid().ToString("N")[..12];
 
+    // Pages under /Admin, /Teacher and /Student go through a session logged in as a new user of that kind; the rest through none
+    static Task<HttpClient> For(string url)
+    {
+        string kind = url.Split('/')[1];
+        return kind is "Admin" or "Teacher" or "Student" ? sessions.GetOrAdd(kind, LogIn) : Task.FromResult(http);
+    }
+
+    static async Task<HttpClient> LogIn(string kind)
+    {
+        var c = Client();
+        string name = Name();
+        User(kind, name);
+        await Post(c, "/Home/Intermidiate", "Name", name, "Password", "pw");
+        return c;
+    }
+
+    public static async Task<string> Post(string url, params string[] form) => await Post(await For(url), url, form);
+
+    public static async Task<string> Get(string url) => await Get(await For(url), url);
+
     // Posts a form and answers where the site redirects to, or the page it shows
-    public static async Task<string> Post(string url, params string[] form)
+    public static async Task<string> Post(HttpClient c, string url, params string[] form)
     {
         var fields = new List<KeyValuePair<string, string>>();
         for (int i = 0; i < form.Length; i += 2) fields.Add(new(form[i], form[i + 1]));
-        var r = await http.PostAsync(url, new FormUrlEncodedContent(fields));
-        Assert.True((int)r.StatusCode < 400, url + ": " + r.StatusCode);
-        return r.Headers.Location?.OriginalString ?? await r.Content.ReadAsStringAsync();
+        return await Answer(url, await c.PostAsync(url, new FormUrlEncodedContent(fields)));
     }
 
-    public static async Task<string> Get(string url)
+    public static async Task<string> Get(HttpClient c, string url) => await Answer(url, await c.GetAsync(url));
+
+    static async Task<string> Answer(string url, HttpResponseMessage r)
     {
-        var r = await http.GetAsync(url);
         Assert.True((int)r.StatusCode < 400, url + ": " + r.StatusCode);
         return r.Headers.Location?.OriginalString ?? await r.Content.ReadAsStringAsync();
     }

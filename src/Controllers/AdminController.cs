@@ -13,6 +13,11 @@ namespace MvcApplication3.Controllers
     {
         private ElearningDataBaseEntities4 pr = new ElearningDataBaseEntities4();
 
+        protected override void OnActionExecuting(ActionExecutingContext filterContext)
+        {
+            if (!"Admin".Equals(Session["type"])) filterContext.Result = RedirectToAction("../Home/Login");
+        }
+
         //
         // GET: /Admin/
 

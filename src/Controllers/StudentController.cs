@@ -14,6 +14,11 @@ namespace MvcApplication3.Controllers
             pr2 = i;
         }
 
+        protected override void OnActionExecuting(ActionExecutingContext filterContext)
+        {
+            if (!"Student".Equals(Session["type"])) filterContext.Result = RedirectToAction("../Home/Login");
+        }
+
         public ActionResult Main(int id)
         {
             List<StudentAnnouncement> sa = pr2.getStudentAnnouncement(id);

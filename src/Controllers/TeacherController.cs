@@ -13,6 +13,11 @@ namespace MvcApplication3.Controllers
             pr2 = i;
         }
 
+        protected override void OnActionExecuting(ActionExecutingContext filterContext)
+        {
+            if (!"Teacher".Equals(Session["type"])) filterContext.Result = RedirectToAction("../Home/Login");
+        }
+
         public ActionResult Main(int id)
         {
             ViewBag.Teacher = pr2.getTeacher(id);
