@@ -18,6 +18,12 @@ namespace MvcApplication3.Controllers
             if (!"Admin".Equals(Session["type"])) filterContext.Result = RedirectToAction("../Home/Login");
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            pr.Dispose();
+            base.Dispose(disposing);
+        }
+
         //
         // GET: /Admin/
 

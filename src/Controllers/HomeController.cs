@@ -17,6 +17,12 @@ namespace MvcApplication3.Controllers
             pr2 = i;    // Initalize the interface Object
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            pr.Dispose();
+            base.Dispose(disposing);
+        }
+
         public ActionResult CheckUserName()
         {
             string userName = Request["UserName"];
