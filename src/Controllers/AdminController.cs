@@ -9,14 +9,10 @@ using MvcApplication3.Models;
 
 namespace MvcApplication3.Controllers
 {
+    [Member("Admin")]
     public class AdminController : Controller
     {
         private ElearningDataBaseEntities4 pr = new ElearningDataBaseEntities4();
-
-        protected override void OnActionExecuting(ActionExecutingContext filterContext)
-        {
-            if (!"Admin".Equals(Session["type"])) filterContext.Result = RedirectToAction("../Home/Login");
-        }
 
         protected override void Dispose(bool disposing)
         {

@@ -5,6 +5,7 @@ using System.Web.Mvc;
 
 namespace MvcApplication3.Controllers
 {
+    [Member("Student")]
     public class StudentController : Controller
     {
         IStudentRepository pr2;  // Interface Object
@@ -12,11 +13,6 @@ namespace MvcApplication3.Controllers
         public StudentController(IStudentRepository i)
         {
             pr2 = i;
-        }
-
-        protected override void OnActionExecuting(ActionExecutingContext filterContext)
-        {
-            if (!"Student".Equals(Session["type"])) filterContext.Result = RedirectToAction("../Home/Login");
         }
 
         public ActionResult Main(int id)

@@ -4,6 +4,7 @@ using System.Web.Mvc;
 
 namespace MvcApplication3.Controllers
 {
+    [Member("Teacher")]
     public class TeacherController : Controller
     {
         ITeacherRepository pr2;  // Interface Object
@@ -11,11 +12,6 @@ namespace MvcApplication3.Controllers
         public TeacherController(ITeacherRepository i)
         {
             pr2 = i;
-        }
-
-        protected override void OnActionExecuting(ActionExecutingContext filterContext)
-        {
-            if (!"Teacher".Equals(Session["type"])) filterContext.Result = RedirectToAction("../Home/Login");
         }
 
         public ActionResult Main(int id)
