@@ -144,7 +144,6 @@ namespace MvcApplication3.Controllers
         
         public ActionResult AddStdnt(string Name, string Email, string Password)
         {
-            StudentClass t = new StudentClass();
             User sd = new User();
             sd.Name = Name;
             sd.Email = Email;

@@ -74,7 +74,7 @@ namespace MvcApplication3.Controllers
         {
             // Ba7ot el name fi sion 
             Session["user"] = Name;
-            User t = new User();
+            User t;
             try
             {
                 t = pr2.findUser(Name, Password); 
