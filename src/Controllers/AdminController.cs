@@ -76,35 +76,35 @@ namespace MvcApplication3.Controllers
                     return RedirectToAction("DeletefromStudents", new { id = id });
                 }
             }
-            IQueryable<Quiz> x1 = pr.Quizs.Where(x => x.Tid == id);
-            foreach (var cl in x1)
+            IQueryable<Quiz> quizzes = pr.Quizs.Where(x => x.Tid == id);
+            foreach (var cl in quizzes)
             {
                 pr.Quizs.Remove(cl);
             }
-            IQueryable<Class> b = pr.Classes.Where(it => it.Tid == id);
-            foreach (var i in b)
+            IQueryable<Class> classes = pr.Classes.Where(it => it.Tid == id);
+            foreach (var i in classes)
             {
-                IQueryable<Mark> qu = pr.Marks.Where(x => x.CId == i.Id);
-                foreach (var cl in qu)
+                IQueryable<Mark> marks = pr.Marks.Where(x => x.CId == i.Id);
+                foreach (var cl in marks)
                 {
                     pr.Marks.Remove(cl);
                 }
-                IQueryable<StudentClass> ju = pr.StudentClasses.Where(it => it.CId == i.Id);
-                foreach (var cl in ju)
+                IQueryable<StudentClass> studentClasses = pr.StudentClasses.Where(it => it.CId == i.Id);
+                foreach (var cl in studentClasses)
                 {
                     pr.StudentClasses.Remove(cl);
                 }
-                IQueryable<Announcement> knc = pr.Announcements.Where(x => x.CId == i.Id);
+                IQueryable<Announcement> announcements = pr.Announcements.Where(x => x.CId == i.Id);
                
-                    foreach (var an in knc)
+                    foreach (var an in announcements)
                     {
-                        IQueryable<StudentAnnouncement> au = pr.StudentAnnouncements.Where(x => x.AId == an.Id);
-                        foreach (var cl in au)
+                        IQueryable<StudentAnnouncement> studentAnnouncements = pr.StudentAnnouncements.Where(x => x.AId == an.Id);
+                        foreach (var cl in studentAnnouncements)
                         {
                             pr.StudentAnnouncements.Remove(cl);
                         }
-                        IQueryable<Comment> qu1 = pr.Comments.Where(x => x.AId == an.Id);
-                        foreach (var cl in qu1)
+                        IQueryable<Comment> comments = pr.Comments.Where(x => x.AId == an.Id);
+                        foreach (var cl in comments)
                         {
                             pr.Comments.Remove(cl);
                         }
