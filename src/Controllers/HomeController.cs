@@ -10,11 +10,11 @@ namespace MvcApplication3.Controllers
     {
         private ElearningDataBaseEntities4 pr = new ElearningDataBaseEntities4();
 
-        IHomeRepositry pr2;  // Interface Object
+        IHomeRepositry repository;  // Interface Object
 
         public HomeController(IHomeRepositry i)
         {
-            pr2 = i;    // Initalize the interface Object
+            repository = i;    // Initalize the interface Object
         }
 
         protected override void Dispose(bool disposing)
@@ -77,7 +77,7 @@ namespace MvcApplication3.Controllers
             User t;
             try
             {
-                t = pr2.findUser(Name, Password); 
+                t = repository.findUser(Name, Password); 
                 //Ba7ot el status in sion el gded
                 Session["type"] = t.Status;
                 
@@ -118,7 +118,7 @@ namespace MvcApplication3.Controllers
                 user.Email = Email;
                 user.Password = Password;
                 user.Status = "Student";
-                pr2.saveUser(user);
+                repository.saveUser(user);
                 return RedirectToAction("Login");
             }
             if (member == "Teacher")
@@ -129,7 +129,7 @@ namespace MvcApplication3.Controllers
                 user.Email = Email;
                 user.Password = Password;
                 user.Status = "Teacher";
-                pr2.saveUser(user);
+                repository.saveUser(user);
                 return RedirectToAction("Login");
             }
             return RedirectToAction("Register");

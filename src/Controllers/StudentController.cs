@@ -8,44 +8,44 @@ namespace MvcApplication3.Controllers
     [Member("Student")]
     public class StudentController : Controller
     {
-        IStudentRepository pr2;  // Interface Object
+        IStudentRepository repository;  // Interface Object
 
         public StudentController(IStudentRepository i)
         {
-            pr2 = i;
+            repository = i;
         }
 
         public ActionResult Main(int id)
         {
-            List<StudentAnnouncement> sa = pr2.getStudentAnnouncement(id);
+            List<StudentAnnouncement> sa = repository.getStudentAnnouncement(id);
             foreach (StudentAnnouncement s in sa)
             {
-                s.Announcement = pr2.getannouncementbySA(s);
+                s.Announcement = repository.getannouncementbySA(s);
             }
             ViewBag.Id = id;
-            ViewBag.Universities = pr2.getuniveristyName();
+            ViewBag.Universities = repository.getuniveristyName();
             ViewBag.Assignments = sa;
-            return View(pr2.getClass(id));
+            return View(repository.getClass(id));
         }
 
         public ActionResult Join(string ClassName, int id)
         {
-            pr2.joiningClass(ClassName, id);
+            repository.joiningClass(ClassName, id);
             return RedirectToAction("Main", new { id = id });
         }
 
         public ActionResult Leave(string ClassName, int id)
         {
-            pr2.leavingClass(ClassName, id);
+            repository.leavingClass(ClassName, id);
             return RedirectToAction("Main", new { id = id });
         }
 
         public ActionResult Class(string name, int id)
         {
             ViewBag.Id = id;
-            Class c = pr2.getClas(name);
+            Class c = repository.getClas(name);
             ViewBag.Class = c;
-            return View(pr2.getannouncements(c));
+            return View(repository.getannouncements(c));
         }
 
         public ActionResult Quiz(string name, int cid, int id)
@@ -53,22 +53,22 @@ namespace MvcApplication3.Controllers
             ViewBag.Id = id;
             ViewBag.CId = cid;
             ViewBag.Name = name;
-            return View(pr2.getQuizes(name));
+            return View(repository.getQuizes(name));
         }
 
         [HttpPost]
         public ActionResult Answer(string name, int cid, int id)
         {
-            List<Quiz> q = pr2.getQuizes(name);
+            List<Quiz> q = repository.getQuizes(name);
             Mark m = new Mark();
             m.SId = id;
             m.CId = cid;
             m.QName = name;
             foreach (Quiz x in q)
             {
-                if (pr2.getquiz(name, x.QNo).CorrectAnswer == Request["q" + x.QNo]) m.marks++;
+                if (repository.getquiz(name, x.QNo).CorrectAnswer == Request["q" + x.QNo]) m.marks++;
             }
-            pr2.saveMark(m);
+            repository.saveMark(m);
             ViewBag.Id = id;
             ViewBag.Total = q.Count;
             return View(m);
@@ -79,28 +79,28 @@ namespace MvcApplication3.Controllers
         {
             Announcement a = new Announcement();
             a.Id = aid;
-            pr2.updateAnnouncement(a, id);
+            repository.updateAnnouncement(a, id);
             return RedirectToAction("Main", new { id = id });
         }
 
         [HttpPost]
         public ActionResult Comment([Bind(Include = "Coment,AId,CId")] Comment c, int id)
         {
-            pr2.AddComment(c, id);
+            repository.AddComment(c, id);
             return RedirectToAction("Main", new { id = id });
         }
 
         [HttpPost]
         public ActionResult DeleteComment(int comment, int id)
         {
-            pr2.Deletecomment(comment);
+            repository.Deletecomment(comment);
             return RedirectToAction("Main", new { id = id });
         }
 
         [HttpPost]
         public ActionResult Profile(string Name, string Email, string Password, int id)
         {
-            pr2.UpdateUser(Name, Email, Password, id);
+            repository.UpdateUser(Name, Email, Password, id);
             return RedirectToAction("Main", new { id = id });
         }
     }

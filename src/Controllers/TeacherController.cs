@@ -7,77 +7,77 @@ namespace MvcApplication3.Controllers
     [Member("Teacher")]
     public class TeacherController : Controller
     {
-        ITeacherRepository pr2;  // Interface Object
+        ITeacherRepository repository;  // Interface Object
 
         public TeacherController(ITeacherRepository i)
         {
-            pr2 = i;
+            repository = i;
         }
 
         public ActionResult Main(int id)
         {
-            ViewBag.Teacher = pr2.getTeacher(id);
-            return View(pr2.getClassesT(id));
+            ViewBag.Teacher = repository.getTeacher(id);
+            return View(repository.getClassesT(id));
         }
 
         [HttpPost]
         public ActionResult AddClass([Bind(Exclude = "Id")] Class c, int id)
         {
             c.Tid = id;
-            pr2.saveClass(c);
+            repository.saveClass(c);
             return RedirectToAction("Main", new { id = id });
         }
 
         public ActionResult Class(int cid, int id)
         {
             ViewBag.Id = id;
-            return View(pr2.getClass(cid));
+            return View(repository.getClass(cid));
         }
 
         public ActionResult EditClass(int cid)
         {
-            return View(pr2.getClass(cid));
+            return View(repository.getClass(cid));
         }
 
         [HttpPost]
         public ActionResult SaveClass(Class c)
         {
-            ViewBag.Teacher = pr2.getTeacher(c.Tid);
-            return View("Main", pr2.getClassesAndSave(c, c.Tid));
+            ViewBag.Teacher = repository.getTeacher(c.Tid);
+            return View("Main", repository.getClassesAndSave(c, c.Tid));
         }
 
         [HttpPost]
         public ActionResult DeleteClass(int cid, int id)
         {
-            ViewBag.Teacher = pr2.getTeacher(id);
-            return View("Main", pr2.deleteClass(cid, id));
+            ViewBag.Teacher = repository.getTeacher(id);
+            return View("Main", repository.deleteClass(cid, id));
         }
 
         [HttpPost]
         public ActionResult Post([Bind(Include = "ClassName,Topic,Announce")] Announcement a, int id)
         {
-            pr2.Assignment(a, id);
+            repository.Assignment(a, id);
             return RedirectToAction("Main", new { id = id });
         }
 
         [HttpPost]
         public ActionResult DeletePost(int aid, int cid, int id)
         {
-            pr2.deletePost(aid);
+            repository.deletePost(aid);
             return RedirectToAction("Class", new { cid = cid, id = id });
         }
 
         [HttpPost]
         public ActionResult DeleteComment(int comment, int cid, int id)
         {
-            pr2.deleteCommment(comment);
+            repository.deleteCommment(comment);
             return RedirectToAction("Class", new { cid = cid, id = id });
         }
 
         public ActionResult Students(int id)
         {
             ViewBag.Id = id;
-            return View(pr2.getStudents());
+            return View(repository.getStudents());
         }
 
         [HttpPost]
@@ -88,34 +88,34 @@ namespace MvcApplication3.Controllers
             u.Email = Email;
             u.Password = Password;
             u.Status = "Student";
-            pr2.addStudent(u, Name, Password, ClassName);
+            repository.addStudent(u, Name, Password, ClassName);
             return RedirectToAction("Students", new { id = id });
         }
 
         public ActionResult EditStudent(int sid, int id)
         {
             ViewBag.Id = id;
-            return View(pr2.getTeacher(sid));
+            return View(repository.getTeacher(sid));
         }
 
         [HttpPost]
         public ActionResult SaveStudent(User u, int t)
         {
             ViewBag.Id = t;
-            return View("Students", pr2.getusersAndSave(u, t));
+            return View("Students", repository.getusersAndSave(u, t));
         }
 
         [HttpPost]
         public ActionResult DeleteStudent(int sid, int id)
         {
-            pr2.deleteStudent(sid);
+            repository.deleteStudent(sid);
             return RedirectToAction("Students", new { id = id });
         }
 
         [HttpPost]
         public ActionResult Profile(string Name, string Email, string Password, int id)
         {
-            pr2.UpdateUser(Name, Email, Password, id);
+            repository.UpdateUser(Name, Email, Password, id);
             return RedirectToAction("Main", new { id = id });
         }
     }
